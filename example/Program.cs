@@ -94,38 +94,41 @@ public static class Program {
 		background.mountainImage = new Sprite { name = "mountainImage" };
 	}
 
-	/// <summary>
-	/// Each line is "N [Button]... [Axis=value]...", N frames holding those, or "click X Y", a click
-	/// at that screen point (from the top left) for one frame.
-	/// </summary>
 	public static void Main () {
 		Setup ();
 		string line;
 		while (!Engine.quit && (line = System.Console.ReadLine ()) != null) {
-			string[] words = line.Split (' ', System.StringSplitOptions.RemoveEmptyEntries);
-			if (words.Length == 0) {
-				continue;
+			if (line.Trim () != "") {
+				Play (line);
+				Status ();
 			}
-			int frames = 1;
-			Input.buttons.Clear ();
-			Input.axes.Clear ();
-			if (words [0] == "click") {
-				Input.click = new Vector2 (float.Parse (words [1], CultureInfo.InvariantCulture), float.Parse (words [2], CultureInfo.InvariantCulture));
-			} else {
-				frames = int.Parse (words [0]);
-				for (int i = 1; i < words.Length; i++) {
-					string[] axis = words [i].Split ('=');
-					if (axis.Length == 2) {
-						Input.axes [axis [0]] = float.Parse (axis [1], CultureInfo.InvariantCulture);
-					} else {
-						Input.buttons.Add (words [i]);
-					}
+		}
+	}
+
+	/// <summary>
+	/// Plays one input line: "N [Button]... [Axis=value]...", N frames holding those, or "click X Y",
+	/// a click at that screen point (from the top left) for one frame.
+	/// </summary>
+	public static void Play (string line) {
+		string[] words = line.Split (' ', System.StringSplitOptions.RemoveEmptyEntries);
+		int frames = 1;
+		Input.buttons.Clear ();
+		Input.axes.Clear ();
+		if (words [0] == "click") {
+			Input.click = new Vector2 (float.Parse (words [1], CultureInfo.InvariantCulture), float.Parse (words [2], CultureInfo.InvariantCulture));
+		} else {
+			frames = int.Parse (words [0]);
+			for (int i = 1; i < words.Length; i++) {
+				string[] axis = words [i].Split ('=');
+				if (axis.Length == 2) {
+					Input.axes [axis [0]] = float.Parse (axis [1], CultureInfo.InvariantCulture);
+				} else {
+					Input.buttons.Add (words [i]);
 				}
 			}
-			for (int i = 0; i < frames && !Engine.quit; i++) {
-				Engine.Frame ();
-			}
-			Status ();
+		}
+		for (int i = 0; i < frames && !Engine.quit; i++) {
+			Engine.Frame ();
 		}
 	}
 
