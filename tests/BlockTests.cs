@@ -26,4 +26,13 @@ public class BlockTests {
 		Assert.Equal (8, block.layer);
 		Assert.Null (block.GetComponent<Block> ());
 	}
+
+	[Fact]
+	public void InTheEditorABlockMovedPastItsChunksEdgeIsPutBack () {
+		Load ();
+		Application.isPlaying = false;
+		block.transform.position = new Vector3 (50, 0, 0);
+		Engine.Frame ();
+		Assert.Equal (9.5f, block.transform.position.x);
+	}
 }
