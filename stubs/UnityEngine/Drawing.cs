@@ -22,7 +22,6 @@ namespace UnityEngine {
 
 		public void SetBool (string name, bool value) { parameters [name] = value; }
 		public void SetFloat (string name, float value) { parameters [name] = value; }
-		public bool GetBool (string name) { return parameters.ContainsKey (name) && (bool)parameters [name]; }
 	}
 
 	public class Camera : Behaviour {

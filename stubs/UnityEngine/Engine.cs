@@ -35,8 +35,6 @@ namespace UnityEngine {
 			Time.time = 0;
 			quit = false;
 			Application.isPlaying = true;
-			Input.buttons.Clear ();
-			Input.axes.Clear ();
 		}
 
 		public static void AddScene (string name, System.Action build) {
