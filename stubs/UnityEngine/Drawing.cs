@@ -33,8 +33,13 @@ namespace UnityEngine {
 		/// </summary>
 		public static Camera main {
 			get {
-				GameObject obj = Engine.objects.Find (o => o.tag == "MainCamera" && o.GetComponent<Camera> () != null && o.GetComponent<Camera> ().enabled);
-				return obj == null ? null : obj.GetComponent<Camera> ();
+				foreach (GameObject obj in Engine.objects) {
+					Camera camera = obj.GetComponent<Camera> ();
+					if (obj.tag == "MainCamera" && camera != null && camera.enabled) {
+						return camera;
+					}
+				}
+				return null;
 			}
 		}
 	}
