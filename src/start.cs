@@ -117,8 +117,7 @@ public class start : MonoBehaviour {
 				}
 				j+= 40;
 			}
-			// After five answers p reaches 5, so quized[5] is never written and keeps 0. Quality
-			// is quized[4]/2 under integer division, giving 0 or 1.
+			// After five answers p reaches 5. Quality is the fifth answer, quized[4], alone.
 			if (p >= 5){
 				play = false;
 				p = 0;
@@ -127,7 +126,7 @@ public class start : MonoBehaviour {
 				// (3+2)/2 = 2. Level and tileset therefore fall in 1 to 3.
 				int level = (quized[0] + quized[1])/2;
 				int tileset = (quized[2] + quized[3])/2;
-				int quality = (quized[4] + quized[5])/2;
+				int quality = quized[4];
 				print ("" + level + ":" + tileset + ":" + quality);
 				// A quality of 0 is raised to 1 so that every tier is at least 1.
 				if (quality == 0)

@@ -67,7 +67,7 @@ public class GameTests {
 	public void QuizAnswersPickTheTiersAndLoadTheGame () {
 		Quiz (3, 3, 1, 1, 2);
 		Assert.Equal ("Game", Application.loadedLevelName);
-		Assert.Equal (new[] { 3, 1, 1 }, LevelGenerator.moduleTiers);
+		Assert.Equal (new[] { 3, 1, 2 }, LevelGenerator.moduleTiers);
 		Level ();
 		Assert.Equal (new[] { 1, 1, 3 }, LevelGenerator.moduleTiers);
 	}
@@ -75,7 +75,7 @@ public class GameTests {
 	[Fact]
 	public void LevelLaysEightChunksEndToEndFromTheirTiers () {
 		Quiz (3, 3, 1, 1, 2);
-		int[] tiers = { 3, 3, 1, 1, 1, 1 };
+		int[] tiers = { 3, 3, 1, 1, 2, 2 };
 		float edge = 0;
 		Assert.Equal (8, Chunks.Length);
 		Assert.Equal ("Start", Chunks [0].name);
