@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 /// <summary>
-/// Credits screen: it returns to scene 0 after 25 seconds, or sooner while Jump is held.
+/// Credits screen: it returns to scene 0 after 25 seconds, or sooner when Jump is pressed.
 /// </summary>
 public class credit: MonoBehaviour {
 	void Start () {
@@ -17,8 +17,9 @@ public class credit: MonoBehaviour {
 	}
 	void Update (){
 
-		// GetButton fires on every frame it is held, not just on the press.
-		if (Input.GetButton ("Jump")) {
+		// Only a new press counts, so the Jump that loaded the credits from the end screen does not
+		// skip them.
+		if (Input.GetButtonDown ("Jump")) {
 
 			Application.LoadLevel (0);
 		} 

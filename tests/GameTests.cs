@@ -172,7 +172,7 @@ public class GameTests {
 		Assert.Equal ("Game", Application.loadedLevelName);
 		Play ("60");
 		Assert.Equal ("EndScene", Application.loadedLevelName);
-		Play ("1 Jump");
+		Play ("6 Jump");
 		Assert.Equal ("Credits", Application.loadedLevelName);
 		Play ("1", "1 Jump");
 		Assert.Equal ("Menu", Application.loadedLevelName);
