@@ -263,6 +263,10 @@ public class PlayerController : MonoBehaviour
 		{
 			// Frame-rate dependent: at 60 fps each frame subtracts 50/60 ≈ 0.83.
 			vspeed -= gravity * Time.deltaTime;
+			if (vspeed < fallLimit)
+			{
+				vspeed = fallLimit;
+			}
 		}
 		else
 		{
