@@ -349,8 +349,8 @@ public class PlayerController : MonoBehaviour
 			}
 		}
 		// dpadReset allows one form change per d-pad press. It is only re-armed once both pad axes
-		// return to exactly 0.
-		if (Input.GetAxis("PadY") > 0f && dpadReset)
+		// return to exactly 0. No form changes while a respawn is pending.
+		if (Input.GetAxis("PadY") > 0f && dpadReset && !respawn)
 		{
 			// Pressing the same direction again returns to Human.
 			if (animal == Animal.Monkey)
@@ -370,7 +370,7 @@ public class PlayerController : MonoBehaviour
 			}
 			dpadReset = false;
 		}
-		if (Input.GetAxis ("PadY") < 0f && dpadReset)
+		if (Input.GetAxis ("PadY") < 0f && dpadReset && !respawn)
 		{
 			if (animal == Animal.Rooster)
 			{
@@ -389,7 +389,7 @@ public class PlayerController : MonoBehaviour
 				dpadReset = false;
 			}
 		}
-		if (Input.GetAxis ("PadX") > 0f && dpadReset)
+		if (Input.GetAxis ("PadX") > 0f && dpadReset && !respawn)
 		{
 			if (animal == Animal.Rabbit)
 			{
@@ -408,7 +408,7 @@ public class PlayerController : MonoBehaviour
 				dpadReset = false;
 			}
 		}
-		if (Input.GetAxis ("PadX") < 0f && dpadReset)
+		if (Input.GetAxis ("PadX") < 0f && dpadReset && !respawn)
 		{
 			if (animal == Animal.Ox)
 			{
