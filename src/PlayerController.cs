@@ -46,10 +46,11 @@ public class PlayerController : MonoBehaviour
 			// before Awake has run.
 			body = GetComponent<Rigidbody2D>();
 			_animal = value;
-			if (_animal != Animal.Monkey && _animal != Animal.Rabbit)
+			if (_animal != Animal.Monkey && _animal != Animal.Rabbit && _animal != Animal.None)
 			{
 				// Monkey and Rabbit keep their Animator on a nested child ("body" and "Body", case
-				// as in the hierarchy), while the other forms keep it on the form's own object.
+				// as in the hierarchy), while the other forms keep it on the form's own object. None
+				// has no form and keeps the Animator it had.
 				anim = transform.Find("Sprites/" + _animal).GetComponent<Animator> ();
 			}
 			else 
