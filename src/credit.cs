@@ -6,9 +6,9 @@ using System.Collections.Generic;
 /// </summary>
 public class credit: MonoBehaviour {
 	void Start () {
-		StartCoroutine ("MyMethod");
+		StartCoroutine ("ReturnToMenu");
 	}
-	IEnumerator MyMethod ()	{
+	IEnumerator ReturnToMenu ()	{
 		Debug.Log ("Before Waiting 25 seconds");
 		yield return new WaitForSeconds (25);
 		Debug.Log ("After Waiting 25 Seconds");
