@@ -12,7 +12,7 @@ public class start : MonoBehaviour {
 	private bool play=false;
 	private bool credit=false;
 	private bool contr=false;
-	private int p = 0;
+	private int question = 0;
 	private int[] dimension = new int[2];
 	private int[] center = new int[2];
 	private int k = 1;
@@ -68,7 +68,7 @@ public class start : MonoBehaviour {
 		if(play){
 			
 			// Each row is a question at index 0 with answers at 1 to 3. Answers store their index,
-			// 1 to 3, in quized[p].
+			// 1 to 3, in quized[question].
 			quizzer[0,0] = "How would you become happy?";
 			quizzer[0,1] = "There is no path to happiness.\n Happiness is the path";
 			quizzer[0,2] = "Learn to let go, that is the\n secret to happiness";
@@ -104,23 +104,23 @@ public class start : MonoBehaviour {
 			GUI.Box(new Rect(0,0,320,240),"quiz");
 			GUI.Box(new Rect(0,0,320,240),"quiz");
 			int j = 40;
-			GUI.Label(new Rect(30,j, 260,100),quizzer[p, 0]);
+			GUI.Label(new Rect(30,j, 260,100),quizzer[question, 0]);
 			j+= 80;
 			for (int i =1; i < 4; i ++) {
-				if(GUI.Button(new Rect(30,j, 260,40), quizzer[p, i])){
-					// Clicking an answer advances p within the same OnGUI pass, so the next
-					// question appears on the following repaint.
+				if(GUI.Button(new Rect(30,j, 260,40), quizzer[question, i])){
+					// Clicking an answer advances question within the same OnGUI pass, so the next one
+					// appears on the following repaint.
 					j=0;
-					quized[p] = i;
-					p++;
+					quized[question] = i;
+					question++;
 					
 				}
 				j+= 40;
 			}
-			// After five answers p reaches 5. Quality is the fifth answer, quized[4], alone.
-			if (p >= 5){
+			// After five answers question reaches 5. Quality is the fifth answer, quized[4], alone.
+			if (question >= 5){
 				play = false;
-				p = 0;
+				question = 0;
 				j = 0;
 				// Pairs are averaged with integer division, for example answers 3 and 2 give
 				// (3+2)/2 = 2. Level and tileset therefore fall in 1 to 3.
