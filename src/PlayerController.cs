@@ -471,20 +471,20 @@ public class PlayerController : MonoBehaviour
 		}
 		foreach (Transform child in transform.Find("Sprites"))
 		{
-			BoxCollider2D boxCollider = child.gameObject.GetComponent<BoxCollider2D>();
-			if (boxCollider != null)
+			BoxCollider2D formCollider = child.gameObject.GetComponent<BoxCollider2D>();
+			if (formCollider != null)
 			{
-				boxCollider.enabled = false;
+				formCollider.enabled = false;
 			}
 			DeactivateSprite(child.gameObject);
 		}
 		if (animal != Animal.None)
 		{
 			ActivateSprite(transform.Find("Sprites/" + animal).gameObject);
-			BoxCollider2D boxCollider = transform.Find("Sprites/" + animal).gameObject.GetComponent<BoxCollider2D>();
-			if (boxCollider != null)
+			BoxCollider2D formCollider = transform.Find("Sprites/" + animal).gameObject.GetComponent<BoxCollider2D>();
+			if (formCollider != null)
 			{
-				boxCollider.enabled = true;
+				formCollider.enabled = true;
 			}
 		}
 	}
