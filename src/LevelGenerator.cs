@@ -7,7 +7,7 @@ public class LevelGenerator : MonoBehaviour {
 	private List<GameObject> tier2 = new List<GameObject>();
 	private List<GameObject> tier3 = new List<GameObject>();
 	/// <summary>
-	/// Tier number (1 to 3) for each third of the level; any other value makes GetModules return
+	/// Tier number (1 to 3) for each third of the level; any other value makes GetModule return
 	/// null.
 	/// </summary>
 	public static int[] moduleTiers = new int[3];
@@ -43,13 +43,13 @@ public class LevelGenerator : MonoBehaviour {
 				pick = null;
 				// With levelChunks 6, indexes 1-2 use moduleTiers[0], 3-4 use [1] and 5-6 use [2].
 				if (i <= levelChunks / 3 && i > 0) {
-					pick = GetModules (moduleTiers [0]);
+					pick = GetModule (moduleTiers [0]);
 				}
 				if (i <= (levelChunks / 3 * 2) && i > levelChunks / 3) {
-					pick = GetModules (moduleTiers [1]);
+					pick = GetModule (moduleTiers [1]);
 				}
 				if (i <= (levelChunks / 3 * 3) && i > levelChunks / 3 * 2) {
-					pick = GetModules (moduleTiers [2]);
+					pick = GetModule (moduleTiers [2]);
 				}
 				chunks [i] = Instantiate (pick) as GameObject;
 				chunks [i].name = pick.name;
@@ -62,7 +62,7 @@ public class LevelGenerator : MonoBehaviour {
 		}
 	}
 
-	private GameObject GetModules (int tier) {
+	private GameObject GetModule (int tier) {
 		GameObject piece = null;
 		switch (tier) {
 		case 1:
